@@ -6,13 +6,14 @@ using Xunit;
 
 public class ProgramTests
 {
-    static string[] Run(string program)
+    static string[] Run(string program, string processorCount = null)
     {
         var start = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, program + ".dll"))
         {
             RedirectStandardInput = true,
             RedirectStandardOutput = true,
         };
+        if (processorCount != null) start.Environment["DOTNET_PROCESSOR_COUNT"] = processorCount;
         using var process = Process.Start(start);
         process.StandardInput.Close();
         string output = process.StandardOutput.ReadToEnd();
@@ -33,9 +34,11 @@ public class ProgramTests
     }
 
     [Fact]
-    public void ParallelismRunsEachValueOnce()
+    public void ParallelismRunsEachValueOnceInBothLoops()
     {
-        string[] lines = Run("Parallelism");
-        Assert.Equal(Enumerable.Range(48, 50), lines[0].Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(int.Parse).Order());
+        string[] lines = Run("Parallelism", "3");
+        Assert.Equal("İşlemci/Çekirdek Sayısı : 3 , Iterasyon Boyutu 16", lines[1]);
+        foreach (string line in new[] { lines[0], lines[^1] })
+            Assert.Equal(Enumerable.Range(48, 50), line.Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(int.Parse).Order());
     }
 }

@@ -10,13 +10,16 @@ namespace Parallelism
         {
             // Upper bound 98 is exclusive, so 48 through 97 run, and the output order depends on
             // completion order.
-            Parallel.For(48,98, i=>
+            Action<int> body = i =>
             {
                 double sonuc = 0;
                 for (int j = 0; j < i * 99999; j++)
                     sonuc = Math.Sqrt(i * Math.PI / Math.E);
                 Console.Write("{0} ", i.ToString());
-            });
+            };
+            Parallel.For(48,98, body);
+            Console.WriteLine();
+            ParallelFor(48, 98, body);
             Console.ReadLine();
         }
 
