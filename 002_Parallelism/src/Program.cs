@@ -8,8 +8,6 @@ namespace Parallelism
     {
         static void Main(string[] args)
         {
-            // Upper bound 98 is exclusive, so 48 through 97 run, and the output order depends on
-            // completion order.
             Action<int> body = i =>
             {
                 double sonuc = 0;
@@ -17,6 +15,8 @@ namespace Parallelism
                     sonuc = Math.Sqrt(i * Math.PI / Math.E);
                 Console.Write("{0} ", i.ToString());
             };
+            // Upper bound 98 is exclusive, so 48 through 97 run, and the output order depends on
+            // completion order.
             Parallel.For(48,98, body);
             Console.WriteLine();
             ParallelFor(48, 98, body);
